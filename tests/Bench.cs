@@ -19,6 +19,12 @@ namespace IAPTool.Tests
         public readonly string StatePath;
         Process socat;
 
+        /// <summary>A path in the temporary folder where no state is saved yet.</summary>
+        public static string NewStatePath()
+        {
+            return Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        }
+
         public Board(string port, string statePath)
         {
             Port = port;
@@ -74,11 +80,10 @@ namespace IAPTool.Tests
 
         public Bench(params string[] state)
         {
-            string statePath = Path.GetTempFileName();
-            File.WriteAllLines(statePath, state);
-            if (state.Length == 0)
+            string statePath = Board.NewStatePath();
+            if (state.Length > 0)
             {
-                File.Delete(statePath);
+                File.WriteAllLines(statePath, state);
             }
             board = new Board(PORT, statePath);
             form = new Form1();
@@ -145,6 +150,14 @@ namespace IAPTool.Tests
             box.Text = text;
             typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(box, new object[] { new KeyPressEventArgs('\r') });
+        }
+
+        /// <summary>Puts text in the send box, presses 发送 and lets the reply arrive.</summary>
+        public void Send(string text)
+        {
+            Get<RichTextBox>("richTextBoxTx1").Text = text;
+            Click("button0Send");
+            Pump(300);
         }
 
         public void OpenPort()

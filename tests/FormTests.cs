@@ -1,5 +1,4 @@
 using System.Drawing;
-using System.IO;
 using System.IO.Ports;
 using System.Linq;
 using System.Reflection;
@@ -25,7 +24,7 @@ namespace IAPTool.Tests
                 Assert.Equal(SerialPort.GetPortNames(), ports.Items.Cast<string>());
                 Assert.Contains(Bench.PORT, ports.Items.Cast<string>());
 
-                using (Board later = new Board("/dev/ttyUSB2", Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())))
+                using (Board later = new Board("/dev/ttyUSB2", Board.NewStatePath()))
                 {
                     Bench.Pump(1000);
                     Assert.Contains("/dev/ttyUSB2", ports.Items.Cast<string>());
@@ -51,7 +50,7 @@ namespace IAPTool.Tests
                 Assert.Equal("打开", control.Text);
                 Assert.Equal(Color.DarkRed, control.BackColor);
 
-                using (Board unplugged = new Board("/dev/ttyUSB2", Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())))
+                using (Board unplugged = new Board("/dev/ttyUSB2", Board.NewStatePath()))
                 {
                     Bench.Pump(1000);
                     unplugged.Stop();
@@ -70,16 +69,13 @@ namespace IAPTool.Tests
             {
                 RichTextBox rx = b.Get<RichTextBox>("richTextBoxRx1");
                 b.OpenPort();
-                b.Get<RichTextBox>("richTextBoxTx1").Text = "AT\n";
-                b.Click("button0Send");
-                Bench.Pump(300);
+                b.Send("AT\n");
                 Assert.Equal("ERROR", rx.Text.Trim());
 
                 rx.Clear();
                 b.Get<RadioButton>("radioButtonRxHEX").Checked = true;
                 b.Get<CheckBox>("checkBoxNewLine").Checked = true;
-                b.Click("button0Send");
-                Bench.Pump(300);
+                b.Send("AT\n");
                 Assert.Equal("\n0D 0A 45 52 52 4F 52 0D 0A ", rx.Text);
             }
         }
@@ -90,22 +86,16 @@ namespace IAPTool.Tests
             using (Bench b = new Bench())
             {
                 RichTextBox rx = b.Get<RichTextBox>("richTextBoxRx1");
-                RichTextBox tx = b.Get<RichTextBox>("richTextBoxTx1");
                 b.OpenPort();
-                b.Click("button0Send");
-                Bench.Pump(300);
+                b.Send("");
                 Assert.Equal("", rx.Text);
 
                 // The board takes a command only once CR ends it: the \n must go out as \r\n.
-                tx.Text = "AT+CFUN?\n";
-                b.Click("button0Send");
-                Bench.Pump(300);
+                b.Send("AT+CFUN?\n");
                 Assert.Contains("+CFUN: 1", rx.Text);
 
                 b.Get<RadioButton>("radioButtonTxHEX").Checked = true;
-                tx.Text = "41 54 5E 44 44 54 43 3F 0D 0A";
-                b.Click("button0Send");
-                Bench.Pump(300);
+                b.Send("41 54 5E 44 44 54 43 3F 0D 0A");
                 Assert.Contains("^DDTC: 0", rx.Text);
             }
         }
