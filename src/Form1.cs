@@ -314,7 +314,8 @@ namespace IAPTool
         }
 
         /// <summary>
-        /// Sends an AT command up to three times. It succeeds only when the reply begins with "OK".
+        /// Sends an AT command up to three times. It succeeds only when the reply contains
+        /// "\r\nOK\r\n".
         /// </summary>
         bool ATCMD_Write(string cmd, int timeout)
         {
@@ -324,7 +325,7 @@ namespace IAPTool
                 for (int i = 0; i < 3; i++)
                 {
                     int length = Tranfer(tx, tx.Length, timeout, rxBuffer, 300);
-                    if ((length > 0) && (rxBuffer[0] == 'O') && (rxBuffer[1] == 'K'))
+                    if ((length > 0) && Encoding.UTF8.GetString(rxBuffer, 0, length).Contains("\r\nOK\r\n"))
                     {
                         return true;
                     }

@@ -212,7 +212,7 @@ namespace Board
             {
                 case "AT*SAVE":
                     Save();
-                    return "OK\r\n";
+                    return OK;
                 case "AT^DDTC?":
                     return Value("^DDTC: " + deviceType);
                 case "AT^DAOCNDI?":
