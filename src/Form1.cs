@@ -580,6 +580,7 @@ namespace IAPTool
             }
             catch
             {
+                paramUpdateLocked = false;
                 return;
             }
         }

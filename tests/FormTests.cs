@@ -144,6 +144,15 @@ namespace IAPTool.Tests
                         .Select(n => b.Get<TextBox>("textBox" + n).Text));
                 Assert.Empty(b.boxes);
             }
+
+            // A baud index beyond the list stops the filling; the handlers still write.
+            using (Bench b = new Bench("regs=00000900", "ddtc=0", "band=04", "pswd=31", "ip=10.9.8.7", "cfun=1"))
+            {
+                b.OpenPort();
+                b.Click("buttonParamRead");
+                b.Get<ComboBox>("comboBoxUart2BPS").SelectedIndex = 3;
+                Assert.Equal(new[] { OK }, b.boxes);
+            }
         }
 
         [Fact]
