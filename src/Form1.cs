@@ -112,11 +112,11 @@ namespace IAPTool
                 Thread.Sleep(delay);
 
                 // The requested count is only a minimum. If the device has already sent more,
-                // everything waiting is taken in one read, so nothing is left over for the next
-                // command.
+                // everything waiting is taken in one read, up to the size of rx; the next command
+                // discards whatever is left over.
                 if (serialPort.BytesToRead > rxn)
                 {
-                    rxn = serialPort.BytesToRead;
+                    rxn = Math.Min(serialPort.BytesToRead, rx.Length);
                 }
 
                 return serialPort.Read(rx, 0, rxn);
@@ -283,7 +283,8 @@ namespace IAPTool
             {
                 // A tick with no new bytes marks the end of a burst. Whatever was gathered is
                 // handed to the parser in one piece and the buffer starts again at index 0. A
-                // burst spread over several ticks is therefore parsed only once it has gone quiet.
+                // burst spread over several ticks is therefore parsed only once it has gone quiet,
+                // or piece by piece whenever the next read would no longer fit in the buffer.
                 if (serialPort.BytesToRead == 0)
                 {
                     ulink.Parse(ulinkRxBuffer, ulinkRxBufferIndex);
@@ -301,6 +302,11 @@ namespace IAPTool
                             rlen = BUFFER_SIZE; 
                         }
                         serialPort.Read(rxBuffer, 0, rlen);
+                        if (ulinkRxBufferIndex + rlen > ulinkRxBuffer.Length)
+                        {
+                            ulink.Parse(ulinkRxBuffer, ulinkRxBufferIndex);
+                            ulinkRxBufferIndex = 0;
+                        }
                         Buffer.BlockCopy(rxBuffer, 0, ulinkRxBuffer, ulinkRxBufferIndex, rlen);
                         ulinkRxBufferIndex += rlen;
                         PrintRxText(rxBuffer, rlen);

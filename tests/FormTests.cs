@@ -72,6 +72,12 @@ namespace IAPTool.Tests
                 b.Send("AT\n");
                 Assert.Equal("ERROR", rx.Text.Trim());
 
+                // 1000 answers, far more than one quiet tick apart can hold, are all shown.
+                rx.Clear();
+                b.Send(string.Concat(Enumerable.Repeat("AT\n", 1000)));
+                Bench.Pump(1000);
+                Assert.Equal(1000, rx.Lines.Count(line => line.Trim() == "ERROR"));
+
                 rx.Clear();
                 b.Get<RadioButton>("radioButtonRxHEX").Checked = true;
                 b.Get<CheckBox>("checkBoxNewLine").Checked = true;
