@@ -676,7 +676,7 @@ namespace IAPTool
                         return;
                     }
 
-                    byte[] utf8 = Encoding.Default.GetBytes(textBoxTelemPswd.Text);
+                    byte[] utf8 = Encoding.UTF8.GetBytes(textBoxTelemPswd.Text);
                     string hexString = BitConverter.ToString(utf8).Replace("-", "");
 
                     string command = "AT^DAPI=\"" + hexString + "\"\r\n";

@@ -72,7 +72,7 @@ namespace IAPTool.Tests
                 b.Send("AT\n");
                 Assert.Equal("ERROR", rx.Text.Trim());
 
-                // 1000 answers, far more than one quiet tick apart can hold, are all shown.
+                // 1000 answers in one burst, far more than ulinkRxBuffer holds, are all shown.
                 rx.Clear();
                 b.Send(string.Concat(Enumerable.Repeat("AT\n", 1000)));
                 Bench.Pump(1000);
