@@ -102,7 +102,7 @@ namespace IAPTool
         /// bytes, or more if more have already arrived. Any exception, including a read timeout, is
         /// reported as 0 bytes, so callers treat a length of 0 as "no reply".
         /// </summary>
-        int Tranfer(byte[] tx, int txn, int delay, byte[] rx, int rxn)
+        int Transfer(byte[] tx, int txn, int delay, byte[] rx, int rxn)
         {
             try
             {
@@ -330,7 +330,7 @@ namespace IAPTool
                 byte[] tx = Encoding.Default.GetBytes(cmd);
                 for (int i = 0; i < 3; i++)
                 {
-                    int length = Tranfer(tx, tx.Length, timeout, rxBuffer, 300);
+                    int length = Transfer(tx, tx.Length, timeout, rxBuffer, 300);
                     if ((length > 0) && Encoding.UTF8.GetString(rxBuffer, 0, length).Contains("\r\nOK\r\n"))
                     {
                         return true;
@@ -360,7 +360,7 @@ namespace IAPTool
                 int length = ulink.Packet(txBuffer, REG_CMD_WRITE, (ushort)(addr * 2), (ushort)(len * 2), data);
                 for (int i = 0; i < 3; i++)
                 {
-                    int rlen = Tranfer(txBuffer, length, 100, rxBuffer, 300);
+                    int rlen = Transfer(txBuffer, length, 100, rxBuffer, 300);
                     if ((rlen > 0) && (ulink.Parse(rxBuffer, rlen)))
                     {
                         if (ulink.msg.id == REG_CMD_WACK)
@@ -389,7 +389,7 @@ namespace IAPTool
                 int length = ulink.Packet(txBuffer, REG_CMD_READ, (ushort)(addr * 2), (ushort)(len * 2));
                 for (int i = 0; i < 3; i++)
                 {
-                    int rlen = Tranfer(txBuffer, length, 100, rxBuffer, 300);
+                    int rlen = Transfer(txBuffer, length, 100, rxBuffer, 300);
                     if ((rlen > 0) && (ulink.Parse(rxBuffer, rlen)))
                     {
                         if (ulink.msg.id == REG_CMD_RACK)
@@ -416,7 +416,7 @@ namespace IAPTool
             try
             {
                 byte[] tx = Encoding.Default.GetBytes("AT^DDTC?\r\n");
-                int length = Tranfer(tx, tx.Length, 50, rxBuffer, 300);
+                int length = Transfer(tx, tx.Length, 50, rxBuffer, 300);
                 if (length > 0)
                 {
                     string value = Encoding.UTF8.GetString(rxBuffer, 0, length);
@@ -432,7 +432,7 @@ namespace IAPTool
                 }
 
                 tx = Encoding.Default.GetBytes("AT^DAOCNDI?\r\n");
-                length = Tranfer(tx, tx.Length, 50, rxBuffer, 300);
+                length = Transfer(tx, tx.Length, 50, rxBuffer, 300);
                 if (length > 0)
                 {
                     string value = Encoding.UTF8.GetString(rxBuffer, 0, length);
@@ -462,7 +462,7 @@ namespace IAPTool
                 }
 
                 tx = Encoding.Default.GetBytes("AT^DAPI?\r\n");
-                length = Tranfer(tx, tx.Length, 50, rxBuffer, 300);
+                length = Transfer(tx, tx.Length, 50, rxBuffer, 300);
                 if (length > 0)
                 {
                     string value = Encoding.UTF8.GetString(rxBuffer, 0, length);
@@ -483,7 +483,7 @@ namespace IAPTool
                 }
 
                 tx = Encoding.Default.GetBytes("AT^NETIFCFG?\r\n");
-                length = Tranfer(tx, tx.Length, 50, rxBuffer, 300);
+                length = Transfer(tx, tx.Length, 50, rxBuffer, 300);
                 if (length > 0)
                 {
                     string value = Encoding.UTF8.GetString(rxBuffer, 0, length);
@@ -497,7 +497,7 @@ namespace IAPTool
                 }
 
                 tx = Encoding.Default.GetBytes("AT+CFUN?\r\n");
-                length = Tranfer(tx, tx.Length, 50, rxBuffer, 300);
+                length = Transfer(tx, tx.Length, 50, rxBuffer, 300);
                 if (length > 0)
                 {
                     string value = Encoding.UTF8.GetString(rxBuffer, 0, length);
@@ -608,7 +608,7 @@ namespace IAPTool
             string command = "AT^DDTC= " + comboBoxDeviceType.SelectedIndex.ToString() + "\r\n";
 
             byte[] tx = Encoding.Default.GetBytes(command);
-            int length = Tranfer(tx, tx.Length, 50, rxBuffer, 300);
+            int length = Transfer(tx, tx.Length, 50, rxBuffer, 300);
             if (length > 0)
             {
                 string value = Encoding.UTF8.GetString(rxBuffer, 0, length);
@@ -649,7 +649,7 @@ namespace IAPTool
             string command = "AT^DAOCNDI=" + temp + "\r\n";
 
             byte[] tx = Encoding.Default.GetBytes(command);
-            int length = Tranfer(tx, tx.Length, 50, rxBuffer, 300);
+            int length = Transfer(tx, tx.Length, 50, rxBuffer, 300);
             if (length > 0)
             {
                 string value = Encoding.UTF8.GetString(rxBuffer, 0, length);
@@ -682,7 +682,7 @@ namespace IAPTool
                     string command = "AT^DAPI=\"" + hexString + "\"\r\n";
 
                     byte[] tx = Encoding.Default.GetBytes(command);
-                    int length = Tranfer(tx, tx.Length, 50, rxBuffer, 300);
+                    int length = Transfer(tx, tx.Length, 50, rxBuffer, 300);
                     if (length > 0)
                     {
                         string value = Encoding.UTF8.GetString(rxBuffer, 0, length);
@@ -718,7 +718,7 @@ namespace IAPTool
                     byte[] tx = Encoding.Default.GetBytes(command);
                     // This command is given 1500 ms before the reply is read, far longer than the
                     // other AT commands.
-                    int length = Tranfer(tx, tx.Length, 1500, rxBuffer, 300);
+                    int length = Transfer(tx, tx.Length, 1500, rxBuffer, 300);
                     if (length > 0)
                     {
                         string value = Encoding.UTF8.GetString(rxBuffer, 0, length);
@@ -1168,7 +1168,7 @@ namespace IAPTool
             }
 
             byte[] tx = Encoding.Default.GetBytes(command);
-            int length = Tranfer(tx, tx.Length, 500, rxBuffer, 300);
+            int length = Transfer(tx, tx.Length, 500, rxBuffer, 300);
             if (length > 0)
             {
                 string value = Encoding.UTF8.GetString(rxBuffer, 0, length);
