@@ -134,10 +134,10 @@ namespace IAPTool
 
             //添加串口
             string[] TempPort = SerialPort.GetPortNames();
-            foreach (string array in TempPort)
+            foreach (string tempport in TempPort)
             {
                 //将搜索到的串口名添加到cbxSerialPort中
-                this.cbxSerialPort.Items.Add(array);
+                this.cbxSerialPort.Items.Add(tempport);
             }
             if (cbxSerialPort.Items.Count > 0)
             {
