@@ -8,7 +8,7 @@ using Xunit;
 namespace IAPTool.Tests
 {
     /// <summary>
-    /// Each job of WLS-Manager, through Form1's handlers as its designer wires them, against the
+    /// Each use of WLS-Manager, through Form1's handlers as its designer wires them, against the
     /// stand-in board.
     /// </summary>
     public class FormTests
